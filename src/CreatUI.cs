@@ -43,10 +43,25 @@ public class CreatUI : MonoBehaviour
     }
     public GameObject creatObj(string url, Transform parent)
     {
+        return creatObj(url, parent, false, new Vector3(0, 0, 0));
+    }
+    /// <summary>
+    /// Like the two-argument form, but placed at pos: a world position when isWorld is set, else
+    /// a position under parent.
+    /// </summary>
+    public GameObject creatObj(string url, Transform parent, bool isWorld, Vector3 pos)
+    {
         UnityEngine.GameObject obj = GameObject.Instantiate(Resources.Load(url) as UnityEngine.GameObject, new Vector3(0, 0, 0), Quaternion.identity);
 
         obj.transform.parent = parent;
-        obj.transform.localPosition = new Vector3(0, 0, 0);
+        if (isWorld)
+        {
+            obj.transform.position = pos;
+        }
+        else
+        {
+            obj.transform.localPosition = pos;
+        }
         obj.transform.localScale = new Vector3(1f, 1f, 1f);
         return obj;
     }

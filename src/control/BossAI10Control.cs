@@ -3,7 +3,6 @@ using Assets.scripts.ievent;
 using Assets.scripts.model;
 using Assets.scripts.@global;
 using Assets.scripts.mediators;
-using Assets.scripts.mvc;
 
 namespace Assets.scripts.control
 {

@@ -2,11 +2,7 @@ using UnityEngine;
 using Assets.scripts.control;
 using Assets.scripts.mediators;
 using Assets.scripts.ievent;
-using Assets.scripts.loaders;
 using Assets.scripts.model;
-using Assets.scripts.vo;
-using Assets.scripts.utils;
-using Assets.scripts.@base;
 using Assets.scripts.@global;
 
 namespace Assets.scripts.control

@@ -1,12 +1,9 @@
 using System;
-using Assets.scripts.@event;
 using Assets.scripts.global;
 using UnityEngine;
 using Assets.scripts.model;
-using Kubility;
 using Assets.scripts.mediators;
 using Assets.scripts.ievent;
-using Assets.scripts.lat3ls;
 
 namespace Assets.scripts.control {
     public class BossAI17Control : BossAIBase {

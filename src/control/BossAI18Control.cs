@@ -1,22 +1,10 @@
 using UnityEngine;
 using Assets.FantasyHeroes;
 using Assets.FantasyHeroes.Scripts;
-using UnityEngine.UI;
-using Aldenia;
 using System;
-using Assets.scripts.enums;
 using Assets.scripts.mediators;
 using Assets.scripts.ievent;
-using Assets.scripts.vo;
-using Assets.scripts.utils;
-using Assets.scripts.factory;
 using Assets.scripts.@global;
-using Assets.scripts.godsroad.model;
-using Assets.scripts.godsroad.vo;
-using Assets.scripts.godsroad.role;
-using Assets.scripts.godsroad.task;
-using Assets.scripts.godsroad.arena.interf;
-using Google.Protobuf.Protocol;
 
 namespace Assets.scripts.control
 {

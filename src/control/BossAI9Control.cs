@@ -1,15 +1,9 @@
-using Assets.scripts.attack;
-using Assets.scripts.effect;
-using Assets.scripts.hero;
 using Assets.scripts.ievent;
-using Assets.scripts.item;
 using Assets.scripts.mediators;
 using Assets.scripts.model;
-using Assets.scripts.monster;
 using Assets.scripts.skill;
 using System;
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 namespace Assets.scripts.control
 {

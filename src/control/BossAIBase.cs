@@ -1,5 +1,4 @@
 using Assets.scripts.@global;
-using Assets.scripts.item;
 using Assets.scripts.mediators;
 using UnityEngine;
 

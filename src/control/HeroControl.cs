@@ -3,8 +3,6 @@ using Assets.scripts.ievent;
 using UnityEngine;
 using Assets.scripts.model;
 using Assets.scripts.mediators;
-using Assets.scripts.gameobjects;
-using Assets.scripts.utils;
 using Assets.scripts.@global;
 
 namespace Assets.scripts.control

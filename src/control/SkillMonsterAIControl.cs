@@ -1,3 +1,4 @@
+using Assets.scripts.@global;
 using UnityEngine;
 using Assets.scripts.ievent;
 using Assets.scripts.mediators;

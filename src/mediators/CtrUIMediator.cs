@@ -3,9 +3,6 @@ using UnityEngine;
 using Assets.scripts.ievent;
 using Assets.scripts.global;
 using Assets.scripts.model;
-using Assets.scripts.vo;
-using Assets.scripts.mvc.mediator;
-using Assets.scripts.net;
 namespace Assets.scripts.mediators
 {
     /// <summary>

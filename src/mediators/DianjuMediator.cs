@@ -2,10 +2,7 @@ using UnityEngine;
 using System;
 
 
-using Assets.scripts.net;
-using Assets.scripts.mvc.mediator;
 using Assets.scripts.ievent;
-using Assets.scripts.vo;
 using Assets.scripts.mediators;
 using Assets.scripts.model;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using Assets.scripts.model;
 using Assets.scripts.ievent;
 using Assets.scripts.control;
-using Assets.scripts.common.vo;
 ///毒筒
 namespace Assets.scripts.mediators
 {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using Assets.scripts.model;
 using Assets.scripts.control;
-using Assets.scripts.common.vo;
 using Assets.scripts.@global;
-using DG.Tweening;
 using Assets.scripts.ievent;
 using UnityEngine.SceneManagement;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Assets.scripts.model;
 using Assets.scripts.ievent;
-using Assets.scripts.common.vo;
 
 namespace Assets.scripts.mediators
 {

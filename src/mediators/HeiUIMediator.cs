@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 using Assets.scripts.control;
 using Assets.scripts.ievent;
 using Assets.scripts.@global;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.scripts.model;
 using Assets.scripts.ievent;
-using Assets.scripts.common.vo;
 using Assets.scripts.control;
 
 namespace Assets.scripts.mediators

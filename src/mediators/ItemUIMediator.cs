@@ -1,9 +1,7 @@
 using UnityEngine;
 using Assets.scripts.model;
 using Assets.scripts.ievent;
-using Assets.scripts.sound;
 using Assets.scripts.control;
-using DG.Tweening;
 using Assets.scripts.@global;
 
 namespace Assets.scripts.mediators

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.scripts.model;
-using Assets.scripts.mvc;
 using Assets.scripts.ievent;
 using Assets.scripts.@global;
 

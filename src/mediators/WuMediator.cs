@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.scripts.mvc;
 using Assets.scripts.ievent;
 using Assets.scripts.@global;
 using Assets.scripts.model;

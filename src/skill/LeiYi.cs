@@ -1,9 +1,6 @@
-using Assets.scripts.controllers;
 using Assets.scripts.ievent;
 using Assets.scripts.mediators;
 using Assets.scripts.model;
-using Assets.scripts.tools;
-using Assets.scripts.unit;
 using Assets.scripts.unitl;
 using UnityEngine;
 

@@ -25,7 +25,7 @@ namespace Assets.scripts.unitl
             {
 
                 // Opens the store page with the system's default handler, then quits the game.
-                Process.Start("https://store.steampowered.com/app/1079040/The_power_of_chaos/");
+                Process.Start(new ProcessStartInfo("https://store.steampowered.com/app/1079040/The_power_of_chaos/") { UseShellExecute = true });
                 UnityEngine.Application.Quit();
                 
             }

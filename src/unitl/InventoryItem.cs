@@ -1,6 +1,5 @@
 using Assets.scripts.mediators;
 using Assets.scripts.model;
-using Assets.scripts.upgrade;
 using Assets.scripts.ievent;
 using Assets.scripts.global;
 

@@ -1,4 +1,3 @@
-using Assets.scripts.controllers;
 using Assets.scripts.mediators;
 using Assets.scripts.model;
 using UnityEngine;
