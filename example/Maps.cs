@@ -38,7 +38,9 @@ namespace Example
             GameObject rock = Scenes.floor("shishun", root, 30, 11, 1, 1);
             rock.add<Rigidbody2D>().gravityScale = 0;
             rock.add<ShiShunMediator>();
-            thing("dutong", root, 45).add<DutongMediator>();
+            GameObject barrel = obj("dutong", root, 45, 6.17f);
+            barrel.add<SpriteRenderer>();
+            barrel.add<DutongMediator>();
             WuMediator fog = obj("wu", root, 52, 6.17f).add<WuMediator>();
             fog.maxDistance = 2;
             fog.removeTime = 60 * 60;
