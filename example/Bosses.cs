@@ -21,7 +21,7 @@ namespace Example
         }
 
         /// <summary>
-        /// A boss: the enemy body with isBoss, its id and stats, its AI placed at the arena (moveStart, or the two posts
+        /// A boss: the enemy body with isBoss, its id and stats, the runestone of its number as its drop, its AI placed at the arena (moveStart, or the two posts
         /// ten units either side), its weapon children, and LeiYi for the bosses that call down lightning.
         /// </summary>
         static GameObject boss(int id)
@@ -29,6 +29,7 @@ namespace Example
             ActionMediator a = enemy("m_boss_" + id, null, 0, 0, id, 60 + 20 * id, 5);
             a.isBoss = true;
             a.dropChaosNum = 3;
+            a.dropItemId = id;
             GameObject g = a.gameObject;
             Type ai = typeof(BossAIBase).Assembly.GetTypes().First(t => t.Name == "BossAI" + id + "Control");
             BossAIBase b = (BossAIBase)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(ai).Invoke(g, null);

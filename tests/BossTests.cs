@@ -68,6 +68,10 @@ namespace Tests
             h.wait(400);
             Assert.Contains("panel talkPanel(Clone): Boss talk boss_2_1.", h.show());
             h.press("talkPanelBtn");
+            h.wait(120);
+            Assert.Contains("panel ItemPanel(Clone): Runestone 2", h.show());
+            Assert.Equal(1, PlayerPrefs.GetInt("id_0_equip1"));
+            h.press("itemBtn");
             h.wait(20);
             h.walkTo(boss(2).transform.position.x - 1.5f);
             Assert.Contains("panel tsWord(Clone): Press W (5)", h.show());
