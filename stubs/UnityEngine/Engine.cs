@@ -28,7 +28,6 @@ namespace UnityEngine
         public static string sceneName { get; private set; }
         public static readonly List<Exception> errors = new List<Exception>();
         public static bool quit { get; internal set; }
-        public static int frameCount { get; private set; }
 
         internal class Timer { public MonoBehaviour target; public string method; public float time; }
 
@@ -41,7 +40,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects) g.destroyed = true;
             objects.Clear(); behaviours.Clear(); invokes.Clear(); destroys.Clear(); errors.Clear();
-            pendingScene = null; sceneName = null; quit = false; frameCount = 0; fixedTime = 0;
+            pendingScene = null; sceneName = null; quit = false; fixedTime = 0;
             Time.timeScale = 1; AudioListener.volume = 1; Input.releaseAll(); Physics2D.touching.Clear();
             Random.reset();
             PlayerPrefs.open(prefsFile);
@@ -59,7 +58,6 @@ namespace UnityEngine
 
         public static void RunFrame()
         {
-            frameCount++;
             Time.realtimeSinceStartup += FrameTime;
             runStarts();
             fixedTime += FrameTime * Time.timeScale;
@@ -236,12 +234,11 @@ namespace UnityEngine
         public static void Quit() => Engine.quit = true;
     }
 
+    /// <summary>Keeps the resolution the game asks for; nothing is shown.</summary>
     public static class Screen
     {
-        public static int width { get; private set; } = 1920;
-        public static int height { get; private set; } = 1080;
-        public static bool fullScreen { get; private set; }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+        static (int, int, bool) resolution;
+        public static void SetResolution(int w, int h, bool full) => resolution = (w, h, full);
     }
 
     public static class Cursor
