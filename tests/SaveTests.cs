@@ -36,7 +36,7 @@ namespace Tests
         [Fact]
         public void deleteAsksFirstAndOnlyOkEmptiesTheSlot()
         {
-            Example.Host h = savePanel(usedSlot2);
+            Example.Host h = savePanel(() => { usedSlot2(); PlayerPrefs.SetInt("id_1_killBoss_21", 1); });
             h.press("slot2/delete");
             Assert.Contains("panel okPanel(Clone): Delete this save?", h.show());
             h.press("slot1/new");
@@ -47,6 +47,7 @@ namespace Tests
             h.press("slot2/delete");
             h.press("okBtn");
             Assert.Equal("", PlayerPrefs.GetString("id_1_datetime"));
+            Assert.Equal(0, PlayerPrefs.GetInt("id_1_killBoss_21"));
             Assert.Contains("panel savePanel(Clone): New | Empty | New | Empty", h.show());
         }
 

@@ -532,7 +532,7 @@ namespace Assets.scripts.model
 		/// <summary>
 		/// Builds the same "id_&lt;id&gt;_" prefix the helpers use, but for a given id rather than
 		/// roleId, so any slot can be cleared. The loop bounds set what is removed: equip 0–23,
-		/// killBoss 0–20, openBox 0–19. Keys outside these ranges and csz_ flags are left in place.
+		/// killBoss 0–21, openBox 0–19. Keys outside these ranges and csz_ flags are left in place.
 		/// </summary>
 		public void deleteRole(int id){
 			for (int i = 0; i < 24; i++) {
@@ -555,7 +555,7 @@ namespace Assets.scripts.model
 			PlayerPrefs.DeleteKey ("id_" + id + "_" + "datetime");
 			PlayerPrefs.DeleteKey ("id_" + id + "_" + "mapId");
 			PlayerPrefs.DeleteKey ("id_" + id + "_" + "posId");
-			for (int i = 0; i < 21; i++) {
+			for (int i = 0; i < 22; i++) {
 				PlayerPrefs.DeleteKey ("id_" + id + "_" + "killBoss_"+i);
 			}
 			for (int i = 0; i < 20; i++) {
