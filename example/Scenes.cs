@@ -34,7 +34,7 @@ namespace Example
             });
             Engine.RegisterScene("demo", () =>
             {
-                Transform cam = uiRoot();
+                Transform cam = uiRoot("");
                 obj("demo").add<Assets.scripts.unitl.Demo>().btn = button("buyBtn", cam, "", 0, -200);
             });
             for (int i = 0; i <= 80; i++)
@@ -73,8 +73,8 @@ namespace Example
         }
 
         /// <summary>
-        /// "UI Root" with its "Camera" and the black overlay, made before the scene's own script. Loading's overlay
-        /// carries no text key, as the texts are not read yet.
+        /// "UI Root" with its "Camera" and the black overlay, made before the scene's own script. The overlay of Loading,
+        /// and of the demo screen, which may be started directly, carries no text key, as the texts may not be read yet.
         /// </summary>
         public static Transform uiRoot(string loseText = "@lose@")
         {
