@@ -34,10 +34,9 @@ namespace Example
         /// <summary>Holds a key for the given frames (Unity's KeyCode name), then lets it go.</summary>
         public void key(string name, int frames = 1)
         {
-            KeyCode k = Enum.Parse<KeyCode>(name, true);
-            Input.Press(k);
+            keyDown(name);
             wait(frames);
-            Input.Release(k);
+            keyUp(name);
         }
 
         public void keyDown(string name) => Input.Press(Enum.Parse<KeyCode>(name, true));

@@ -107,8 +107,10 @@ namespace UnityEngine
             }
         }
 
-        internal static IEnumerable<MonoBehaviour> running() =>
-            behaviours.ToArray().Where(b => b.started && b.enabled && b.alive && b.gameObject.activeInHierarchy);
+        internal static IEnumerable<MonoBehaviour> running() => behaviours.ToArray().Where(isRunning);
+
+        /// <summary>Started, enabled and on an active object: it gets its frame and collision messages.</summary>
+        internal static bool isRunning(MonoBehaviour b) => b.started && b.enabled && b.alive && b.gameObject.activeInHierarchy;
 
         /// <summary>Calls a message method by name: the most derived declaration of any visibility.</summary>
         internal static void send(MonoBehaviour b, string name, object arg = null)

@@ -131,7 +131,7 @@ namespace UnityEngine
             if (!receiver.alive || !other.alive) return;
             Collision2D c = new Collision2D { gameObject = other.gameObject, contacts = new[] { new ContactPoint2D { normal = normal } } };
             foreach (MonoBehaviour b in receiver.GetComponents<MonoBehaviour>())
-                if (b.started && b.enabled && receiver.gameObject.activeInHierarchy) Engine.send(b, msg, c);
+                if (Engine.isRunning(b)) Engine.send(b, msg, c);
         }
     }
 }
