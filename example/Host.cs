@@ -122,21 +122,21 @@ namespace Example
             for (int i = 0; i < t.childCount; i++) labels(t.GetChild(i), texts, false);
         }
 
-        /// <summary>One typed command; false at an unknown command or name, which is reported.</summary>
-        public bool command(string line)
+        /// <summary>One typed command; an unknown command or name is reported.</summary>
+        public void command(string line)
         {
             string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (w.Length == 0) return true;
+            if (w.Length == 0) return;
             try
             {
                 switch (w[0])
                 {
-                    case "wait": wait(int.Parse(w[1])); return true;
-                    case "press": press(w[1]); return true;
-                    case "hover": hover(w[1], w[2] == "on"); return true;
-                    case "drag": drag(w[1], w[2]); return true;
-                    case "key": key(w[1], w.Length > 2 ? int.Parse(w[2]) : 1); return true;
-                    case "show": output.Write(show()); return true;
+                    case "wait": wait(int.Parse(w[1])); return;
+                    case "press": press(w[1]); return;
+                    case "hover": hover(w[1], w[2] == "on"); return;
+                    case "drag": drag(w[1], w[2]); return;
+                    case "key": key(w[1], w.Length > 2 ? int.Parse(w[2]) : 1); return;
+                    case "show": output.Write(show()); return;
                 }
                 output.WriteLine("unknown command: " + w[0]);
             }
@@ -144,7 +144,6 @@ namespace Example
             {
                 output.WriteLine(e.Message);
             }
-            return false;
         }
 
         public void run(TextReader input)

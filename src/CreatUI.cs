@@ -43,7 +43,12 @@ public class CreatUI : MonoBehaviour
     }
     public GameObject creatObj(string url, Transform parent)
     {
-        return creatObj(url, parent, false, new Vector3(0, 0, 0));
+        UnityEngine.GameObject obj = GameObject.Instantiate(Resources.Load(url) as UnityEngine.GameObject, new Vector3(0, 0, 0), Quaternion.identity);
+
+        obj.transform.parent = parent;
+        obj.transform.localPosition = new Vector3(0, 0, 0);
+        obj.transform.localScale = new Vector3(1f, 1f, 1f);
+        return obj;
     }
     /// <summary>
     /// Like the two-argument form, but placed at pos: a world position when isWorld is set, else
@@ -51,9 +56,7 @@ public class CreatUI : MonoBehaviour
     /// </summary>
     public GameObject creatObj(string url, Transform parent, bool isWorld, Vector3 pos)
     {
-        UnityEngine.GameObject obj = GameObject.Instantiate(Resources.Load(url) as UnityEngine.GameObject, new Vector3(0, 0, 0), Quaternion.identity);
-
-        obj.transform.parent = parent;
+        UnityEngine.GameObject obj = creatObj(url, parent);
         if (isWorld)
         {
             obj.transform.position = pos;
@@ -62,7 +65,6 @@ public class CreatUI : MonoBehaviour
         {
             obj.transform.localPosition = pos;
         }
-        obj.transform.localScale = new Vector3(1f, 1f, 1f);
         return obj;
     }
     /// <summary>

@@ -14,6 +14,11 @@ namespace Tests
     /// <summary>A fresh game process: new singletons, an empty world, its own prefs file, the repo root as working folder.</summary>
     static class Game
     {
+        static string lastFile;
+
+        static Game() => AppDomain.CurrentDomain.ProcessExit += (s, e) => File.Delete(lastFile ?? "");
+
+        /// <summary>Each start gives up the last one's prefs file; the run's last goes when the run ends.</summary>
         public static string fresh()
         {
             string dir = AppContext.BaseDirectory;
@@ -23,7 +28,8 @@ namespace Tests
                 t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             string file = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid() + ".prefs");
             Engine.Reset(file);
-            return file;
+            if (lastFile != null) File.Delete(lastFile);
+            return lastFile = file;
         }
 
         /// <summary>Starts the program at a scene; before runs first, to put saved prefs in place.</summary>

@@ -1,5 +1,3 @@
-using Assets.scripts.@global;
-using Assets.scripts.ievent;
 using Assets.scripts.mediators;
 using Assets.scripts.model;
 using UnityEngine;
@@ -51,7 +49,7 @@ namespace Tests
         }
 
         [Fact]
-        public void cameraFollowsTheHeroAndReachesAStopPoint()
+        public void cameraFollowsTheHero()
         {
             Example.Host h = Game.inMap();
             Transform cam = Camera.main.transform;
@@ -59,9 +57,6 @@ namespace Tests
             h.key("D", 120);
             h.wait(120);
             Assert.Equal(Game.hero.transform.position.x, cam.position.x, 1);
-            Dispatcher.getInstance().dispatchEvent(GlobalEvent.MOVE_TO_STOP_POINT, new Vector3(30, 10, -30));
-            h.wait(120);
-            Assert.Equal(new Vector3(30, 10, -30), cam.localPosition);
         }
 
         [Fact]

@@ -145,6 +145,7 @@ namespace Tests
             Assert.True(Engine.quit);
             for (int i = 0; i < 100 && File.ReadAllText(log).Length == 0; i++) System.Threading.Thread.Sleep(50);
             Assert.StartsWith("https://", File.ReadAllText(log));
+            File.Delete(log);
         }
     }
 }

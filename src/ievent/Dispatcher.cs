@@ -22,19 +22,13 @@ namespace Assets.scripts.ievent
 			return _instance;
 		}
 
-		/// <summary>
-		/// A listener already registered for the type is not added twice.
-		/// </summary>
 		public void addEventListener(string type, Action<GEvent> listener)
 		{
 			if (!listenerDic.ContainsKey(type))
 			{
 				listenerDic[type] = new List<Action<GEvent>>();
 			}
-			if (!listenerDic[type].Contains(listener))
-			{
-				listenerDic[type].Add(listener);
-			}
+			listenerDic[type].Add(listener);
 		}
 
 		public void removeEventListener(string type, Action<GEvent> listener)
@@ -46,8 +40,7 @@ namespace Assets.scripts.ievent
 		}
 
 		/// <summary>
-		/// Walks a copy of the listeners, so handlers may add or remove listeners; one removed
-		/// during the dispatch is not called.
+		/// Walks a copy of the listeners, so handlers may add or remove listeners.
 		/// </summary>
 		public void dispatchEvent(string type, object data = null)
 		{
@@ -55,13 +48,9 @@ namespace Assets.scripts.ievent
 			{
 				return;
 			}
-			List<Action<GEvent>> list = listenerDic[type];
-			foreach (Action<GEvent> listener in list.ToArray())
+			foreach (Action<GEvent> listener in listenerDic[type].ToArray())
 			{
-				if (list.Contains(listener))
-				{
-					listener(new GEvent(data));
-				}
+				listener(new GEvent(data));
 			}
 		}
 	}

@@ -31,7 +31,7 @@ public class UIPanel : MonoBehaviour
 
 public class UICamera : MonoBehaviour
 {
-    /// <summary>Only objects on these layers take clicks.</summary>
+    /// <summary>Kept as the game sets it; the host's clicks do not read it.</summary>
     public LayerMask eventReceiverMask = -1;
 }
 

@@ -40,7 +40,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects) g.destroyed = true;
             objects.Clear(); behaviours.Clear(); invokes.Clear(); destroys.Clear(); errors.Clear();
-            pendingScene = null; sceneName = null; quit = false; fixedTime = 0;
+            pendingScene = null; sceneName = null; quit = false; fixedTime = 0; Time.realtimeSinceStartup = 0;
             Time.timeScale = 1; AudioListener.volume = 1; Input.releaseAll(); Physics2D.touching.Clear();
             Random.reset();
             PlayerPrefs.open(prefsFile);
@@ -236,11 +236,10 @@ namespace UnityEngine
         public static void Quit() => Engine.quit = true;
     }
 
-    /// <summary>Keeps the resolution the game asks for; nothing is shown.</summary>
+    /// <summary>Nothing is shown, so the resolution the game asks for goes nowhere.</summary>
     public static class Screen
     {
-        static (int, int, bool) resolution;
-        public static void SetResolution(int w, int h, bool full) => resolution = (w, h, full);
+        public static void SetResolution(int w, int h, bool full) { }
     }
 
     public static class Cursor

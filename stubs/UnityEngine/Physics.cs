@@ -25,19 +25,7 @@ namespace UnityEngine
     public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
         internal abstract Vector2 halfSize { get; }
-
-        internal Vector3 center
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                Vector3 o = new Vector3(offset.x * s.x, offset.y * s.y);
-                if (transform.mirrored) o.x = -o.x;
-                return transform.position + o;
-            }
-        }
     }
 
     public class BoxCollider2D : Collider2D
@@ -92,7 +80,7 @@ namespace UnityEngine
                     if (a.gameObject == b.gameObject) continue;
                     Rigidbody2D ra = a.GetComponent<Rigidbody2D>(), rb = b.GetComponent<Rigidbody2D>();
                     if (ra == null && rb == null) continue;
-                    Vector3 ca = a.center, cb = b.center;
+                    Vector3 ca = a.transform.position, cb = b.transform.position;
                     Vector2 ha = a.halfSize, hb = b.halfSize;
                     float ox = ha.x + hb.x - Math.Abs(ca.x - cb.x), oy = ha.y + hb.y - Math.Abs(ca.y - cb.y);
                     if (ox <= 0 || oy <= 0) continue;
