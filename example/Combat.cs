@@ -37,16 +37,17 @@ namespace Example
         }
 
         /// <summary>
-        /// A skill: its SkillMediator, a small circle body without gravity. The enemies' skills (9 and up) need no charge,
-        /// fly longer and clear away; the fire balls (14), the falling ice (12) and icicles (24) keep their gravity, and the
-        /// spikes set upside down (21, 26) rise.
+        /// A skill on layer 1: its SkillMediator, a small circle body without gravity; the heal and mana (3, 4), which stay
+        /// on the hero, have no circle. The enemies' skills (9 and up) need no charge, fly longer and clear away; the fire
+        /// balls (14), the falling ice (12) and icicles (24) keep their gravity, and the spikes set upside down (21, 26) rise.
         /// </summary>
         static GameObject skill(int id)
         {
             GameObject g = obj("skill_" + id);
+            g.layer = 1;
             SkillMediator s = g.add<SkillMediator>();
             s.skillId = id;
-            g.add<CircleCollider2D>().radius = 0.2f;
+            if (id != 3 && id != 4) g.add<CircleCollider2D>().radius = 0.2f;
             Rigidbody2D body = g.add<Rigidbody2D>();
             body.gravityScale = id == 12 || id == 14 || id == 24 ? 1 : id == 21 || id == 26 ? -1 : 0;
             s.isDown = id == 12;
@@ -72,12 +73,13 @@ namespace Example
         }
 
         /// <summary>
-        /// An enemy body as the character asset builds it: ActionMediator, Character with its animator and body, the
-        /// tinted parts, a 1 x 2 box and gravity.
+        /// An enemy body as the character asset builds it, on layer 1: ActionMediator, Character with its animator and body,
+        /// the tinted parts, a 1 x 2 box and gravity.
         /// </summary>
         public static ActionMediator enemy(string name, Transform parent, float x, float y, int id, int hp, int at)
         {
             GameObject g = obj(name, parent, x, y);
+            g.layer = 1;
             ActionMediator a = g.add<ActionMediator>();
             a.isBoss = false;
             a.id = id;

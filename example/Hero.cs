@@ -7,10 +7,11 @@ namespace Example
 {
     static partial class Prefabs
     {
-        /// <summary>The hero: a 1 x 2 box body with its animation sprite and shadow.</summary>
+        /// <summary>The hero: a 1 x 2 box body on layer 1 with its animation sprite and shadow.</summary>
         static GameObject hero()
         {
             GameObject root = obj("myHeroW");
+            root.layer = 1;
             ActionMediator a = root.add<ActionMediator>();
             a.isMy = true;
             a.isBoss = false;

@@ -22,6 +22,8 @@ namespace Example
             this.output = output ?? Console.Out;
             Scenes.register();
             Prefabs.register();
+            // The project's layer setting: layer 2, the game's untouchable state, does not touch layer 1, the characters'.
+            Physics2D.IgnoreLayerCollision(1, 2);
             Engine.Reset(prefsFile);
             Engine.LoadScene(firstScene);
         }

@@ -33,7 +33,10 @@ namespace Tests
             Assert.Equal(25, hero.hp);
             Assert.Equal(2, Game.hero.layer);
             Assert.Contains("panel mainPanel(Clone): 25/30", h.show());
-            h.wait(130);
+            h.key("D", 30);
+            Assert.Equal(25, hero.hp);
+            Assert.True(Game.hero.transform.position.x > 15, "passed the monster to " + Game.hero.transform.position.x);
+            h.wait(100);
             Assert.Equal(1, Game.hero.layer);
         }
 
@@ -76,6 +79,7 @@ namespace Tests
             h.key("Mouse1", 10);
             h.wait(10);
             Assert.Equal(100, GamePorxy.getInstance().heroVO.mp);
+            Assert.Equal(11.1f, Game.hero.transform.position.x, 3);
             Assert.DoesNotContain(Engine.Objects, g => g.name == "skill_1");
             h.key("Mouse1", 40);
             h.wait(10);

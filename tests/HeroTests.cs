@@ -49,6 +49,25 @@ namespace Tests
         }
 
         [Fact]
+        public void aWallKickPushesOffTheWallAndTheHeroStandsWhereHeLands()
+        {
+            Example.Host h = Game.inMap();
+            h.walkTo(38);
+            h.keyDown("D");
+            h.wait(1);
+            h.key("Space", 20);
+            h.keyUp("D");
+            Assert.Equal(38.5f, Game.hero.transform.position.x, 2);
+            h.key("Space", 3);
+            h.wait(60);
+            float x = Game.hero.transform.position.x;
+            Assert.True(x < 37, "kicked off to " + x);
+            h.wait(60);
+            Assert.Equal(x, Game.hero.transform.position.x, 2);
+            Assert.Equal(6.17f, Game.hero.transform.position.y, 2);
+        }
+
+        [Fact]
         public void cameraFollowsTheHero()
         {
             Example.Host h = Game.inMap();

@@ -84,13 +84,26 @@ namespace Tests
         }
 
         [Fact]
-        public void aTimedMapOpensItsPortalAfterItsTime()
+        public void aTimedMapOpensItsPortalAfterItsTimeWhichLeadsOnAfterAWarning()
         {
             Example.Host h = Game.inMap(23, 0);
             Assert.Null(GameObject.Find("portal"));
             h.wait(240);
             Assert.NotNull(GameObject.Find("portal"));
             Assert.Contains("panel talkPanel(Clone): Message scene23_1. | Villager 1", h.show());
+            h.press("talkPanelBtn");
+            h.wait(20);
+            h.walkTo(GameObject.Find("portal").transform.position.x);
+            h.key("W");
+            h.wait(30);
+            Assert.Contains("panel ChangeSceneTalk(Clone): Message npc_4.", h.show());
+            h.press("ChangeSceneTalkBtn");
+            h.wait(200);
+            Assert.Equal("map24", Engine.sceneName);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.DoesNotContain("panel hei", h.show());
+            h.key("D", 30);
+            Assert.True(Game.hero.transform.position.x > 11.5f, "hero at " + Game.hero.transform.position);
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace Tests
         public void titleButtonsWaitForTheFadeThenOpenPanelsAndExitQuits()
         {
             Example.Host h = Game.start();
-            h.wait(32);
+            h.wait(42);
             Assert.Equal("start", Engine.sceneName);
             h.press("laBtn");
             h.wait(40);

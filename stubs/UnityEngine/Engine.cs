@@ -21,6 +21,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static string pendingScene;
+        static int loadFrames;
         static float fixedTime;
         internal static bool inFixed;
 
@@ -53,7 +54,12 @@ namespace UnityEngine
             changeScene();
         }
 
-        internal static void requestScene(string name) => pendingScene = name;
+        /// <summary>An async load: the scene changes at the end of the tenth frame from the first request.</summary>
+        internal static void requestScene(string name)
+        {
+            if (pendingScene == null) loadFrames = 10;
+            pendingScene = name;
+        }
         internal static void destroyLater(Object obj) => destroys.Add(obj);
 
         public static void RunFrame()
@@ -66,6 +72,7 @@ namespace UnityEngine
                 fixedTime -= FrameTime;
                 inFixed = true;
                 foreach (MonoBehaviour b in running()) send(b, "FixedUpdate");
+                runStarts();
                 Physics2D.step();
                 inFixed = false;
             }
@@ -81,7 +88,7 @@ namespace UnityEngine
                     if (b && !step(c)) b.coroutines.Remove(c);
             Input.endFrame();
             flushDestroys();
-            changeScene();
+            if (pendingScene != null && --loadFrames <= 0) changeScene();
         }
 
         static bool step(IEnumerator c)

@@ -1,5 +1,5 @@
-// Stand-in for Unity's 2D physics: plain axis-aligned boxes (circles taken as their box), gravity, push-out and
-// the OnCollisionEnter2D/Stay2D/Exit2D messages.
+// Stand-in for Unity's 2D physics: plain axis-aligned boxes (circles taken as their box), gravity, push-out, friction,
+// layers set apart and the OnCollisionEnter2D/Stay2D/Exit2D messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,7 +56,16 @@ namespace UnityEngine
     public static class Physics2D
     {
         public const float gravity = -9.81f;
+        const float friction = 0.4f;
         internal static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+        static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
+
+        /// <summary>The project's layer collision setting: colliders on two such layers never touch.</summary>
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (ignore) { ignored.Add((layer1, layer2)); ignored.Add((layer2, layer1)); }
+            else { ignored.Remove((layer1, layer2)); ignored.Remove((layer2, layer1)); }
+        }
 
         internal static void step()
         {
@@ -77,7 +86,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    if (a.gameObject == b.gameObject) continue;
+                    if (a.gameObject == b.gameObject || ignored.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
                     Rigidbody2D ra = a.GetComponent<Rigidbody2D>(), rb = b.GetComponent<Rigidbody2D>();
                     if (ra == null && rb == null) continue;
                     Vector3 ca = a.transform.position, cb = b.transform.position;
@@ -107,11 +116,19 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>A body loses the velocity that carries it into the other.</summary>
+        /// <summary>
+        /// A body loses the velocity that carries it into the other; one resting on the other from above also loses
+        /// sideways speed by friction, up to 0.4 of the fall it loses.
+        /// </summary>
         static void stop(Rigidbody2D body, Vector2 n)
         {
             if (n.x != 0 && body.velocity.x * n.x < 0) body.velocity.x = 0;
-            if (n.y != 0 && body.velocity.y * n.y < 0) body.velocity.y = 0;
+            if (n.y != 0 && body.velocity.y * n.y < 0)
+            {
+                float slow = n.y > 0 ? Math.Min(Math.Abs(body.velocity.x), -body.velocity.y * friction) : 0;
+                body.velocity.x -= Math.Sign(body.velocity.x) * slow;
+                body.velocity.y = 0;
+            }
         }
 
         static void tell(Collider2D receiver, Collider2D other, Vector2 normal, string msg)

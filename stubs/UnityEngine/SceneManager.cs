@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.SceneManagement: a scene load that takes effect at the end of the frame.
+// Stand-in for Unity's UnityEngine.SceneManagement: a scene load that takes a few frames, as a real one does.
 namespace UnityEngine
 {
     public class AsyncOperation { }
@@ -8,7 +8,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        /// <summary>At the end of the frame every object is destroyed and the host's scene of that name is built.</summary>
+        /// <summary>Ten frames on, every object is destroyed and the host's scene of that name is built.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             Engine.requestScene(sceneName);
