@@ -26,7 +26,7 @@ namespace Example
         /// </summary>
         static GameObject boss(int id)
         {
-            ActionMediator a = enemy("m_boss_" + id, null, 0, 0, id, 60 + 20 * id, 5);
+            ActionMediator a = enemy("m_boss_" + id, null, 0, 0, id, id == 14 ? 600 : 60 + 20 * id, 5);
             a.isBoss = true;
             a.dropChaosNum = 3;
             a.dropItemId = id;
@@ -55,7 +55,9 @@ namespace Example
     {
         /// <summary>
         /// Where a boss stands in its map: 45 units right of spawn 0 at its height, except for the bosses whose AI moves
-        /// them to fixed places, whose arenas lie there (7 near spawn 1, 14 left of spawn 0, 21 around spawn 0; 13 and 18 below, reached by a drop).
+        /// them to fixed places or whose attacks land there, whose arenas lie there (7 near spawn 1, 14 left of spawn 0; 13,
+        /// 18 and 21 below, around the x 0..17 that their rain covers, and 15 at the height its spikes rise from, each
+        /// reached by a drop).
         /// </summary>
         public static Vector3 arena(int id)
         {
@@ -63,10 +65,11 @@ namespace Example
             switch (id)
             {
                 case 7: return new Vector3(75.7f, 14.67f, 0);
-                case 13: return new Vector3(spawn.x + 45, -35.5f, 0);
+                case 13: return new Vector3(9, -35.5f, 0);
                 case 14: return new Vector3(9, spawn.y, 0);
-                case 18: return new Vector3(spawn.x + 45, -28, 0);
-                case 21: return new Vector3(spawn.x + 20, spawn.y, 0);
+                case 15: return new Vector3(spawn.x + 45, -10, 0);
+                case 18: return new Vector3(9, -28, 0);
+                case 21: return new Vector3(9, -22, 0);
                 default: return new Vector3(spawn.x + 45, spawn.y, 0);
             }
         }

@@ -38,8 +38,10 @@ namespace Example
 
         /// <summary>
         /// A skill on layer 1: its SkillMediator, a small circle body without gravity; the heal and mana (3, 4), which stay
-        /// on the hero, have no circle. The enemies' skills (9 and up) need no charge, fly longer and clear away; the fire
-        /// balls (14), the falling ice (12) and icicles (24) keep their gravity, and the spikes set upside down (21, 26) rise.
+        /// on the hero, and the bosses' slam effect (13) have no circle. The enemies' skills (9 and up) need no charge, fly
+        /// longer and clear away; the fire balls (14), the falling ice (12) and icicles (24) keep their gravity, and the
+        /// spikes set upside down (21, 26) rise. The lightning (9) and the poison cloud (10), which no caster hands an
+        /// attack, carry their own.
         /// </summary>
         static GameObject skill(int id)
         {
@@ -47,7 +49,8 @@ namespace Example
             g.layer = 1;
             SkillMediator s = g.add<SkillMediator>();
             s.skillId = id;
-            if (id != 3 && id != 4) g.add<CircleCollider2D>().radius = 0.2f;
+            if (id != 3 && id != 4 && id != 13) g.add<CircleCollider2D>().radius = 0.2f;
+            if (id == 9 || id == 10) s.at = 5;
             Rigidbody2D body = g.add<Rigidbody2D>();
             body.gravityScale = id == 12 || id == 14 || id == 24 ? 1 : id == 21 || id == 26 ? -1 : 0;
             s.isDown = id == 12;
@@ -105,12 +108,15 @@ namespace Example
             return w;
         }
 
-        /// <summary>A turret: it fires its skill at its interval and, not being an "m_" monster, does not hurt on touch.</summary>
+        /// <summary>
+        /// A turret: it fires its skill at its interval and, not being an "m_" monster, does not hurt on touch. Its body is
+        /// kinematic, so it stays where it is placed.
+        /// </summary>
         public static SkillMonsterAIControl shooter(Transform parent, float x, float y, int id, int skillId)
         {
             ActionMediator a = enemy("turret_" + id, parent, x, y, id, 40, 5);
             a.useSkillId = skillId;
-            a.GetComponent<Rigidbody2D>().gravityScale = 0;
+            a.GetComponent<Rigidbody2D>().isKinematic = true;
             SkillMonsterAIControl s = a.gameObject.add<SkillMonsterAIControl>();
             s.isLeft = true;
             s.skillTime = 120;

@@ -101,7 +101,7 @@ namespace Example
             {
                 if (g.GetComponent<UIPanel>().alpha <= 0 || !onScreen(g)) continue;
                 List<string> texts = new List<string>();
-                labels(g.transform, texts, true);
+                labels(g.transform, texts);
                 s.AppendLine("panel " + g.name + ": " + string.Join(" | ", texts));
             }
             GameObject hero = GamePorxy.getInstance().myHero;
@@ -116,12 +116,13 @@ namespace Example
             return s.ToString();
         }
 
-        static void labels(Transform t, List<string> texts, bool top)
+        /// <summary>The visible labels under t; a panel inside another shows its own when it is visible.</summary>
+        static void labels(Transform t, List<string> texts)
         {
-            if (!t.gameObject.activeSelf || (!top && t.GetComponent<UIPanel>() != null)) return;
+            if (!t.gameObject.activeSelf || t.GetComponent<UIPanel>()?.alpha <= 0) return;
             UILabel l = t.GetComponent<UILabel>();
             if (l != null && l.alpha > 0 && l.text != "") texts.Add(l.text);
-            for (int i = 0; i < t.childCount; i++) labels(t.GetChild(i), texts, false);
+            for (int i = 0; i < t.childCount; i++) labels(t.GetChild(i), texts);
         }
 
         /// <summary>One typed command; an unknown command or name is reported.</summary>

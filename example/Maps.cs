@@ -16,18 +16,48 @@ namespace Example
             if (id == 0) map0(m, root);
             if (id == 1) map1(m, root);
             if (id == 2 || id == 7) savePoint(m, root, GamePorxy.getInstance().mapPosDic[id][0].x + 5, GamePorxy.getInstance().mapPosDic[id][0].y);
+            if (id == 22) portal(m, root, 21, 23);
             if (id == 23) map23(m, root);
             if (id >= 2 && id <= 21) bossMap(id, m, root);
-            if (id == 24) map24(root);
-            if (id == 25) map25(root);
+            if (id == 7) door(m, root);
+            if (id == 21) ledge();
+            if (id == 24) map24(m, root);
+            if (id == 25) map25(m, root);
+        }
+
+        /// <summary>Map 7's arena stands out of a jump's reach above spawn 0: a door on the way leads up to spawn 1 beside it.</summary>
+        static void door(SceneMediator m, Transform root)
+        {
+            m.csArr = new[] { m.csArr[0], thing("door", root, 21.5f, 5) };
+            m.csMapIdArr = new[] { 8, 7 };
+            m.csMapPosArr = new[] { 0, 1 };
+            m.csMapIsCtrArr = new[] { true, true };
+        }
+
+        /// <summary>Map 21's spawn 0 is a ledge that ends at the spawn, so the icicles boss 21 drops over x 0..17 fall past it.</summary>
+        static void ledge()
+        {
+            BoxCollider2D floor = System.Linq.Enumerable.First(Engine.Objects, g => g.name == "floor_0").GetComponent<BoxCollider2D>();
+            floor.transform.localPosition = new Vector3(-4.75f, -1.5f, 0);
+            floor.size = new Vector2(10.5f, 1);
+        }
+
+        /// <summary>The map's one portal: at x on the ground, to spawn 0 of the next map, by the talk key unless onArrival.</summary>
+        static void portal(SceneMediator m, Transform root, float x, int to, float y = 6.17f, bool onArrival = false)
+        {
+            m.csArr = new[] { thing("portal", root, x, y) };
+            m.csMapIdArr = new[] { to };
+            m.csMapPosArr = new[] { 0 };
+            m.csMapIsCtrArr = new[] { !onArrival };
         }
 
         /// <summary>
         /// The hazards along a long floor right of spawn 0: spikes, a fire, a hanging rock, a poison barrel and fog, thin
-        /// ice over a gap, a snowball and a saw far off.
+        /// ice over a gap, a snowball, the portal to map 25 and, past it, a saw.
         /// </summary>
-        static void map24(Transform root)
+        static void map24(SceneMediator m, Transform root)
         {
+            portal(m, root, 150, 25);
             Scenes.floor("floor_a", root, 51, 4.67f, 20, 1);
             Scenes.floor("floor_b", root, 132, 4.67f, 136, 1);
             GameObject ice = Scenes.floor("floor_ice", root, 62, 4.67f, 2, 1);
@@ -53,10 +83,10 @@ namespace Example
         }
 
         /// <summary>
-        /// Platforms and movers: a moving floor across a gap, a minecart to a wall that opens, and a spinning, a drifting
-        /// and a bobbing decoration.
+        /// Platforms and movers: a moving floor across a gap, a minecart through a wall that opens to the portal at its end,
+        /// which takes the rider on to map 26, and a spinning, a drifting and a bobbing decoration.
         /// </summary>
-        static void map25(Transform root)
+        static void map25(SceneMediator m, Transform root)
         {
             MoveFloorMediator lift = Scenes.floor("floor_move", root, 34, 3.5f, 4, 1).add<MoveFloorMediator>();
             lift.startPos = new Vector3(34, 3.5f, 0);
@@ -65,7 +95,8 @@ namespace Example
             KuangcheMediator cart = Scenes.floor("floor_cart", root, 70, 4.5f, 3, 1).add<KuangcheMediator>();
             cart.startPos = new Vector3(70, 4.5f, 0);
             cart.endPos = new Vector3(100, 4.5f, 0);
-            cart.reQiang = Scenes.floor("floor_qiang", root, 110, 10, 2, 12);
+            cart.reQiang = Scenes.floor("floor_qiang", root, 90, 10, 2, 12);
+            portal(m, root, 99, 26, 6, true);
             thing("turn", root, 10, 9).add<TurnObj>().isTurn = true;
             obj("cloud", root, 0, 15).add<MoveBackObj>();
             obj("bob", root, 20, 9).add<MoveUpDown>();
@@ -89,15 +120,13 @@ namespace Example
             m.timeUpNpcId = 1;
             m.timeUpCSId = 0;
             m.removeTalk = 29;
-            m.csArr = new[] { thing("portal", root, spawn.x + 5, spawn.y) };
-            m.csMapIdArr = new[] { 24 };
-            m.csMapPosArr = new[] { 0 };
-            m.csMapIsCtrArr = new[] { true };
+            portal(m, root, spawn.x + 5, 24, spawn.y);
         }
 
         /// <summary>
         /// The fighting ground: a long floor with two monsters standing close to the spawn (one in front, one behind), a
-        /// walker on patrol, a shooter, and the lightning assassin.
+        /// walker on patrol, a shooter, the lightning assassin and the launcher, whose throw lands on a floor far right with
+        /// the portal to map 2.
         /// </summary>
         static void map1(SceneMediator m, Transform root)
         {
@@ -110,6 +139,8 @@ namespace Example
             TSCMediator tsc = obj("launcher", root, 110, 6.17f).add<TSCMediator>();
             tsc.pan = thing("pan", tsc.transform, 0, 0);
             tsc.gan = thing("gan", tsc.transform, 0, 1);
+            Scenes.floor("floor_landing", root, 180, 4.67f, 40, 1);
+            portal(m, root, 190, 2);
         }
 
         /// <summary>

@@ -109,5 +109,21 @@ namespace Tests
             Assert.True(Game.hero.GetComponent<ActionMediator>().hp < 30, "boss " + id + " never hurt the hero");
             Assert.Empty(Engine.errors);
         }
+
+        [Theory]
+        [InlineData(13, "mSkill_12")] [InlineData(21, "mSkill_26")]
+        public void theRainAndSpikesABossCallsOverItsArenaReachTheHero(int id, string rain)
+        {
+            Example.Host h = meet(id);
+            ActionMediator hero = Game.hero.GetComponent<ActionMediator>();
+            bool hit = false;
+            for (int frames = 0; frames < 3000 && !hit; frames++)
+            {
+                int hp = hero.hp;
+                fightStep(h, id, frames);
+                hit = hero.hp < hp && Engine.Objects.Any(g => g.name == rain && Vector3.Distance(g.transform.position, Game.hero.transform.position) < 2.5f);
+            }
+            Assert.True(hit, rain + " never reached the hero");
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace Tests
         static ActionMediator enemy(string name) => GameObject.Find(name)?.GetComponent<ActionMediator>();
 
         [Fact]
-        public void meleeHitsTheEnemyInFrontAndNotTheOneBehind()
+        public void meleeHitsTheEnemyInFrontAndNotTheOneBehindAndTheAssassinStrikesBackWithLightning()
         {
             Example.Host h = map1();
             h.key("Mouse0");
@@ -22,6 +22,11 @@ namespace Tests
             Assert.Contains("panel subHp(Clone): -20", h.show());
             h.wait(60);
             Assert.DoesNotContain("subHp", h.show());
+            Game.hero.transform.position = new Vector3(98.5f, 6.17f, 0);
+            h.key("Mouse0");
+            h.wait(30);
+            Assert.Equal(20, enemy("m_8").hp);
+            Assert.Equal(25, Game.hero.GetComponent<ActionMediator>().hp);
         }
 
         [Fact]
@@ -41,21 +46,26 @@ namespace Tests
         }
 
         [Fact]
-        public void aWalkerPatrolsAndAShooterFires()
+        public void aWalkerPatrolsAndAShootersShotHurtsTheHeroInItsLineOnceAndIsGone()
         {
             Example.Host h = map1();
+            Game.hero.transform.position = new Vector3(72, 6.17f, 0);
+            ActionMediator hero = Game.hero.GetComponent<ActionMediator>();
             float min = 99, max = 0;
-            bool fired = false;
+            bool hit = false;
             for (int i = 0; i < 600; i++)
             {
                 h.wait(1);
                 float x = enemy("m_4").transform.position.x;
                 min = System.Math.Min(min, x);
                 max = System.Math.Max(max, x);
-                fired |= Engine.Objects.Any(g => g.name == "mSkill_16");
+                if (hit || hero.hp == 30) continue;
+                hit = true;
+                Assert.Equal(25, hero.hp);
+                Assert.DoesNotContain(Engine.Objects, g => g.name == "mSkill_16");
             }
             Assert.True(min <= 50.5f && max >= 59.5f, "patrolled " + min + ".." + max);
-            Assert.True(fired);
+            Assert.True(hit, "the shot never reached the hero");
         }
 
         [Fact]

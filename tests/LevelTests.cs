@@ -124,7 +124,7 @@ namespace Tests
         }
 
         [Fact]
-        public void theLauncherFlingsTheHeroUpAndRight()
+        public void theLauncherFlingsTheHeroUpAndRightOntoTheWayToMapTwo()
         {
             Example.Host h = Game.inMap(1, 0);
             Game.hero.transform.position = new Vector3(109f, 6.17f, 0);
@@ -134,6 +134,13 @@ namespace Tests
             h.wait(20);
             Assert.True(Game.hero.transform.position.y > 10, "flung to " + Game.hero.transform.position);
             Assert.True(Game.hero.transform.position.x > 109.1f);
+            h.wait(300);
+            Assert.False(Game.hero.GetComponent<ActionMediator>().isDead);
+            Assert.Equal(6.17f, Game.hero.transform.position.y, 2);
+            h.walkTo(190);
+            h.key("W");
+            h.wait(60);
+            Assert.Equal("map2", Engine.sceneName);
         }
     }
 }

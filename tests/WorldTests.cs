@@ -51,6 +51,8 @@ namespace Tests
             h.wait(150);
             Assert.Null(GameObject.Find("dutong"));
             Assert.Contains(Engine.Objects, g => g.name == "mSkill_10");
+            place(h, 45);
+            Assert.Equal(25, heroAction.hp);
             place(h, 51.5f);
             Assert.True(heroAction.debufMediator.is_debuf_du);
         }
@@ -84,7 +86,7 @@ namespace Tests
         }
 
         [Fact]
-        public void theMovingFloorCarriesTheHeroAndTheCartTakesItToTheEnd()
+        public void theMovingFloorCarriesTheHeroAndTheCartTakesHimOnToTheNextMap()
         {
             Example.Host h = Game.inMap(25);
             Transform lift = GameObject.Find("floor_move").transform;
@@ -105,8 +107,11 @@ namespace Tests
             Assert.False(Game.hero.GetComponent<Assets.scripts.control.HeroControl>().isCtr);
             Assert.Null(GameObject.Find("floor_qiang"));
             h.key("A", 60);
-            h.wait(240);
-            Assert.True(Game.hero.transform.position.x > 98, "hero at " + Game.hero.transform.position);
+            h.wait(400);
+            Assert.Equal("map26", Engine.sceneName);
+            x = Game.hero.transform.position.x;
+            h.key("D", 30);
+            Assert.True(Game.hero.transform.position.x > x + 0.5f, "hero at " + Game.hero.transform.position);
         }
 
         [Fact]

@@ -259,6 +259,7 @@ namespace Assets.scripts.mediators
         private void creatHero()
         {
             GameObject hero = CreatUI.getInstance().creatObj("hero/myHeroW", transform);
+            hero.name = "myHero";
             hero.transform.localPosition = GamePorxy.getInstance().mapPosDic[GamePorxy.getInstance().mapId][GamePorxy.getInstance().posId];
             GamePorxy.getInstance().myHero = hero;
 

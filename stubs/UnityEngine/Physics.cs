@@ -11,10 +11,13 @@ namespace UnityEngine
         public Vector2 velocity;
         public float gravityScale = 1f;
         public float mass = 1f;
+        /// <summary>Moved by its scripts alone: no gravity, force or push moves it.</summary>
+        public bool isKinematic;
         internal bool sleeping;
 
         public void AddForce(Vector2 force)
         {
+            if (isKinematic) return;
             sleeping = false;
             velocity += force * (Engine.FrameTime / mass);
         }
@@ -73,7 +76,7 @@ namespace UnityEngine
             foreach (GameObject g in Engine.objects.ToArray())
             {
                 Rigidbody2D body = g.GetComponent<Rigidbody2D>();
-                if (body == null || body.sleeping || !g.activeInHierarchy) continue;
+                if (body == null || body.sleeping || body.isKinematic || !g.activeInHierarchy) continue;
                 body.velocity += new Vector2(0, gravity * body.gravityScale * dt);
                 g.transform.position += (Vector3)body.velocity * dt;
             }
@@ -96,7 +99,7 @@ namespace UnityEngine
                     // The normal for a points from b towards a, along the axis of least overlap.
                     Vector2 n = ox < oy ? new Vector2(ca.x >= cb.x ? 1 : -1, 0) : new Vector2(0, ca.y >= cb.y ? 1 : -1);
                     float depth = Math.Min(ox, oy);
-                    bool ma = ra != null && !ra.sleeping, mb = rb != null && !rb.sleeping;
+                    bool ma = ra != null && !ra.sleeping && !ra.isKinematic, mb = rb != null && !rb.sleeping && !rb.isKinematic;
                     float shareA = ma && mb ? 0.5f : ma ? 1 : 0;
                     float shareB = ma && mb ? 0.5f : mb ? 1 : 0;
                     if (ma) { a.transform.position += (Vector3)(n * (depth * shareA)); stop(ra, n); }
