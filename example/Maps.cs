@@ -25,13 +25,16 @@ namespace Example
             if (id == 25) map25(m, root);
         }
 
-        /// <summary>Map 7's arena stands out of a jump's reach above spawn 0: a door on the way leads up to spawn 1 beside it.</summary>
+        /// <summary>
+        /// Map 7's arena stands out of a jump's reach above spawn 0: beside the arena's reward portal, a door on the way leads
+        /// up to spawn 1 by the arena.
+        /// </summary>
         static void door(SceneMediator m, Transform root)
         {
             m.csArr = new[] { m.csArr[0], thing("door", root, 21.5f, 5) };
-            m.csMapIdArr = new[] { 8, 7 };
-            m.csMapPosArr = new[] { 0, 1 };
-            m.csMapIsCtrArr = new[] { true, true };
+            m.csMapIdArr = new[] { m.csMapIdArr[0], 7 };
+            m.csMapPosArr = new[] { m.csMapPosArr[0], 1 };
+            m.csMapIsCtrArr = new[] { m.csMapIsCtrArr[0], true };
         }
 
         /// <summary>Map 21's spawn 0 is a ledge that ends at the spawn, so the icicles boss 21 drops over x 0..17 fall past it.</summary>
