@@ -80,7 +80,7 @@ namespace Example
             GameObject ball = obj("xueqiu", root, 110, 6.17f);
             ball.add<CircleCollider2D>().radius = 1;
             Rigidbody2D body = ball.add<Rigidbody2D>();
-            body.mass = 100;
+            body.mass = 5;
             ball.add<XueqiuMediator>();
             Scenes.floor("dianju", root, 190, 5.17f, 2, 2).add<DianjuMediator>();
         }

@@ -110,6 +110,39 @@ namespace Tests
             Assert.Empty(Engine.errors);
         }
 
+        [Fact]
+        public void theComboSecondHitReachesAsFarAsTheFirst()
+        {
+            Example.Host h = meet(10);
+            for (int i = 0; i < 3000 && boss(10).animator.GetInteger("type") != 9; i++) h.wait(1);
+            Vector3 ahead = new Vector3(boss(10).transform.eulerAngles.y == 0 ? 1 : -1, 0, 0);
+            Game.hero.transform.position = boss(10).transform.position + ahead * 12;
+            int hp = Game.hero.GetComponent<ActionMediator>().hp;
+            for (int i = 0; i < 120 && boss(10).animator.GetInteger("type") != 10; i++) h.wait(1);
+            Assert.Equal(hp, Game.hero.GetComponent<ActionMediator>().hp);
+            Game.hero.transform.position = boss(10).transform.position + ahead * 8;
+            h.wait(60);
+            Assert.Equal(hp - 5, Game.hero.GetComponent<ActionMediator>().hp);
+        }
+
+        [Fact]
+        public void aHitAsTheHoverVolleyStartsStartsNoOtherAttackBeforeTheVolleyEnds()
+        {
+            Example.Host h = meet(7);
+            Game.hero.transform.position = new Vector3(40, Game.hero.transform.position.y, 0);
+            for (int i = 0; i < 1500 && GameObject.Find("ShieldGreen(Clone)") == null; i++) h.wait(1);
+            boss(7).subHp(10);
+            int frames = 0;
+            for (; frames < 300 && GameObject.Find("ShieldGreen(Clone)") != null; frames++)
+            {
+                Assert.NotEqual(8, boss(7).animator.GetInteger("type"));
+                Assert.Equal(1, Engine.Objects.Count(g => g.name == "ShieldGreen(Clone)"));
+                Assert.DoesNotContain(Engine.Objects, g => g.name == "mSkill_14" && g.transform.parent == boss(7).transform);
+                h.wait(1);
+            }
+            Assert.True(frames < 300, "the volley never ended");
+        }
+
         [Theory]
         [InlineData(13, "mSkill_12")] [InlineData(21, "mSkill_26")]
         public void theRainAndSpikesABossCallsOverItsArenaReachTheHero(int id, string rain)

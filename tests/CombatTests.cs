@@ -66,6 +66,13 @@ namespace Tests
             }
             Assert.True(min <= 50.5f && max >= 59.5f, "patrolled " + min + ".." + max);
             Assert.True(hit, "the shot never reached the hero");
+
+            h = map1();
+            Game.hero.transform.position = new Vector3(62, 6.17f, 0);
+            enemy("m_1").transform.position = new Vector3(64, 6.17f, 0);
+            for (int i = 0; i < 600 && Game.hero.GetComponent<ActionMediator>().hp == 30; i++) h.wait(1);
+            Assert.Equal(25, Game.hero.GetComponent<ActionMediator>().hp);
+            Assert.Equal(20, enemy("m_1").hp);
         }
 
         [Fact]
@@ -95,6 +102,20 @@ namespace Tests
             h.wait(10);
             Assert.Equal(80, GamePorxy.getInstance().heroVO.mp);
             Assert.Null(enemy("m_1"));
+        }
+
+        [Fact]
+        public void theHealSkillRestoresHpInTheHeroDataAndTheHud()
+        {
+            Example.Host h = map1(() => PlayerPrefs.SetInt("id_0_guangLv", 1));
+            h.key("D", 90);
+            Assert.Equal(25, GamePorxy.getInstance().heroVO.hp);
+            h.key("Alpha2");
+            h.key("Mouse1", 320);
+            h.wait(10);
+            Assert.Equal(30, Game.hero.GetComponent<ActionMediator>().hp);
+            Assert.Equal(30, GamePorxy.getInstance().heroVO.hp);
+            Assert.Contains("panel mainPanel(Clone): 30/30 | 75/100", h.show());
         }
 
         [Fact]

@@ -75,9 +75,15 @@ namespace Tests
         {
             Example.Host h = Game.inMap(24);
             place(h, 90);
-            float ball = GameObject.Find("xueqiu").transform.position.x;
-            h.wait(10);
-            Assert.True(GameObject.Find("xueqiu").transform.position.x < ball);
+            Transform ball = GameObject.Find("xueqiu").transform;
+            float x = ball.position.x;
+            h.wait(3);
+            float speed = -ball.GetComponent<Rigidbody2D>().velocity.x;
+            Assert.True(ball.position.x < x && speed > 0);
+            h.wait(3);
+            Assert.True(-ball.GetComponent<Rigidbody2D>().velocity.x < speed, "pushed on to " + ball.GetComponent<Rigidbody2D>().velocity.x);
+            h.wait(90);
+            Assert.True(ball.position.x - Game.hero.transform.position.x < 2, "ball at " + ball.position);
             place(h, 170);
             h.wait(200);
             Transform saw = GameObject.Find("dianju").transform;

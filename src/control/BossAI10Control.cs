@@ -171,13 +171,14 @@ namespace Assets.scripts.control
 				changeScene(wuqi,0,0.05f,20,changeBigHandler);
 			}else if(attackType == 4){
 
-				// attackFW is raised to 9 for the combo, and attackBack restores 6.5 at 2s. Hit 1
-				// starts at 0.5s and its effect comes at 1.0s. Hit 2 starts at 1.5s.
+				// attackFW is raised to 9 for the combo, and attackBack restores 6.5 at 2.5s. Hit 1
+				// starts at 0.5s and its effect comes at 1.0s. Hit 2 starts at 1.5s and its effect
+				// comes at 2.3s.
 				GetComponent<ActionMediator>().attackFW = 9f;
 				invoke(attack1Handler,0.5f);
 				invoke(attack2Handler,1.5f);
 
-				invoke(attackBack,2f);
+				invoke(attackBack,2.5f);
 
 				attackType = 0;
 				// The idle countdown starts now, while the combo callbacks are still pending.

@@ -132,7 +132,7 @@ namespace Assets.scripts.control
 					invoke(skill2Back, 3.5f);
 				}
 				// Checked every call, even mid-attack; being hurt drops any current attack state
-				// and starts the fade.
+				// and starts the fade. A hover volley keeps its countdown until skill2Back ends it.
 				if (this.GetComponent<ActionMediator>().isHurt)
 				{
 					changePos = true;
@@ -141,7 +141,8 @@ namespace Assets.scripts.control
 					indexTime = 0;
 					skillFoot = 0;
 					attackType = 0;
-					yingzhi = 60;
+					if (!wdEff)
+						yingzhi = 60;
 				}
 			}
 			else

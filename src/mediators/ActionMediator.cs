@@ -246,9 +246,8 @@ namespace Assets.scripts.mediators
             }
             else
             {//如果是怪物
-                // Every enemy hit is credited to the hero and uses the hero's stats, whoever
-                // dispatched the event.
-                if (!isAttackFW(GamePorxy.getInstance().myHero.transform, transform))
+                // Only the hero's swing hurts an enemy, and the hit uses the hero's stats.
+                if ((object)GamePorxy.getInstance().myHero.transform != str.data || !isAttackFW(GamePorxy.getInstance().myHero.transform, transform))
                     return;
                 if (this.gameObject.layer == 2)
                     return;
@@ -1555,6 +1554,7 @@ namespace Assets.scripts.mediators
                     // Layer 2 is the state the hit checks in actionAttackHandler skip, so this
                     // blocks further melee hits until wudi puts the layer back to 1.
                     this.gameObject.layer = 2;
+                    invoke(wudi, 2.0f);
                     float f_at = coll.gameObject.GetComponent<SkillMediator>().at;
                     switch (coll.gameObject.GetComponent<SkillMediator>().skillId)
                     {

@@ -724,9 +724,8 @@ namespace Assets.scripts.mediators
                     i += Time.deltaTime;
                 }
                 
-                // Moves this object's transform, not the obj argument, which is only handed to the
-                // callback.
-                transform.localPosition = Vector3.Lerp(startPos, endPos, i / time);
+                // Moves the given object, which is then handed to the callback.
+                obj.transform.localPosition = Vector3.Lerp(startPos, endPos, i / time);
                 yield return null;
             }
 

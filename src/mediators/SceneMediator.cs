@@ -233,7 +233,8 @@ namespace Assets.scripts.mediators
                 switch (kind)
                 {
                     case 1:
-                        if (npcTalkOverRemove[type])
+                        // type is -1 once the hero has walked away from the NPC.
+                        if (type >= 0 && npcTalkOverRemove[type])
                         {
                             GameObject eff = CreatUI.getInstance().creatObj("eff/boss_remove", transform.parent);
                             eff.transform.eulerAngles = transform.eulerAngles;

@@ -40,7 +40,7 @@ namespace Assets.scripts.mediators
             }
             if (coll.gameObject == GamePorxy.getInstance().myHero.gameObject)
             {
-                isHurt = false;
+                isHurt = true;
                 // Touching the hero deals 10 damage and destroys the hazard.
                 GamePorxy.getInstance().myHero.GetComponent<ActionMediator>().subHp(10, false);
                 Destroy(this.gameObject);

@@ -16,8 +16,10 @@ namespace Assets.scripts.mediators
 			if(isMove == false){
 				
 				// Triggers when the hero is within 25 units and the snowball is less than 10 units
-				// above the hero. The 5000 push is added on every tick this holds.
+				// above the hero. The 5000 push is added once.
 				if((transform.position - GamePorxy.getInstance().myHero.transform.position).magnitude < 25f && (transform.position.y - GamePorxy.getInstance().myHero.transform.position.y) < 10){
+
+					isMove = true;
 
 					if(isleft == true){
 
