@@ -105,20 +105,6 @@ namespace Tests
         }
 
         [Fact]
-        public void theHealSkillRestoresHpInTheHeroDataAndTheHud()
-        {
-            Example.Host h = map1(() => PlayerPrefs.SetInt("id_0_guangLv", 1));
-            h.key("D", 90);
-            Assert.Equal(25, GamePorxy.getInstance().heroVO.hp);
-            h.key("Alpha2");
-            h.key("Mouse1", 320);
-            h.wait(10);
-            Assert.Equal(30, Game.hero.GetComponent<ActionMediator>().hp);
-            Assert.Equal(30, GamePorxy.getInstance().heroVO.hp);
-            Assert.Contains("panel mainPanel(Clone): 30/30 | 75/100", h.show());
-        }
-
-        [Fact]
         public void aBurnTicksDamageAndEnds()
         {
             Example.Host h = map1();

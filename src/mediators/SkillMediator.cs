@@ -133,14 +133,14 @@ namespace Assets.scripts.mediators
                         break;
                     case 3: //生命恢复
                         GamePorxy.getInstance().heroVO.mp -= 25;
-                        // Heals the caster's ActionMediator, capped at maxHp, and copies the value
-                        // to heroVO.hp.
+                        // Heals the caster's ActionMediator. heroVO.hp is copied only when the
+                        // value is clamped to maxHp.
                         transform.parent.transform.GetComponent<ActionMediator>().hp += GamePorxy.getInstance().heroVO.skillAddHp;
                         if (transform.parent.transform.GetComponent<ActionMediator>().hp > GamePorxy.getInstance().heroVO.maxHp)
                         {
                             transform.parent.transform.GetComponent<ActionMediator>().hp = GamePorxy.getInstance().heroVO.maxHp;
+                            GamePorxy.getInstance().heroVO.hp = transform.parent.transform.GetComponent<ActionMediator>().hp;
                         }
-                        GamePorxy.getInstance().heroVO.hp = transform.parent.transform.GetComponent<ActionMediator>().hp;
                         Dispatcher.getInstance().dispatchEvent(GlobalEvent.CHANGE_HP);
                         Dispatcher.getInstance().dispatchEvent(GlobalEvent.CHANGE_MP);
 
