@@ -40,7 +40,7 @@ namespace Example
         /// <summary>Map 21's spawn 0 is a ledge that ends at the spawn, so the icicles boss 21 drops over x 0..17 fall past it.</summary>
         static void ledge()
         {
-            BoxCollider2D floor = System.Linq.Enumerable.First(Engine.Objects, g => g.name == "floor_0").GetComponent<BoxCollider2D>();
+            BoxCollider2D floor = GameObject.Find("floor_0").GetComponent<BoxCollider2D>();
             floor.transform.localPosition = new Vector3(-4.75f, -1.5f, 0);
             floor.size = new Vector2(10.5f, 1);
         }
